@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum LightShaftsShadowmapMode {
+	Dynamic = 0,
+	Static = 1
+}
