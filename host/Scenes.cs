@@ -77,9 +77,10 @@ public static class Scenes
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject level = Button("Level" + (i + 1), selection, saveLevel[i]);
-			level.GetComponent<Button>().onClick += loadLevel[i];
+			Button button = level.GetComponent<Button>();
+			button.onClick += loadLevel[i];
 			Make("Image", level).AddComponent<Image>();
-			levels.selectionButtons.Add(level.GetComponent<Button>());
+			levels.selectionButtons.Add(button);
 		}
 	}
 
