@@ -72,6 +72,7 @@ public class GameManager : MonoBehaviour {
 		// Game over fires once the count would go below zero, so a start of 120 allows 121 ticks.
 		if(time < 0)
 		{		
+			CancelInvoke("timer");
 			GameOver();
 		}
 		else

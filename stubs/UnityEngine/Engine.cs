@@ -170,6 +170,11 @@ namespace UnityEngine
 			timers.Add(new Timer { owner = owner, due = now + time, repeatRate = repeatRate, methodName = methodName });
 		}
 
+		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+		{
+			timers.RemoveAll(t => t.owner == owner && t.methodName == methodName);
+		}
+
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			Resume(new Timer { owner = owner, routine = routine });

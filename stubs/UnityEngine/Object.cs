@@ -132,6 +132,11 @@ namespace UnityEngine
 			Engine.Schedule(this, time, repeatRate, methodName);
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvoke(this, methodName);
+		}
+
 		public void StartCoroutine(IEnumerator routine)
 		{
 			Engine.StartCoroutine(this, routine);
