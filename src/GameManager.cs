@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour {
 	{
 		// The remaining time is kept only as the label text, so the label must always hold an
 		// integer.
-		int time = int.Parse(txtTimer.text.ToString());
+		int time = int.Parse(txtTimer.text);
 		time--;
 		// Game over fires once the count would go below zero, so a start of 120 allows 121 ticks.
 		if(time < 0)

@@ -14,7 +14,6 @@ public class LevelSelection : MonoBehaviour {
 	// Use this for initialization
 	void Start() 
 	{
-		int score = Preferences.Instance.Score;
 		// Index 0 is skipped, so the first button is never changed; button i stands for level i+1.
 		for(int i =1; i < selectionButtons.Count; i ++)
 		{
