@@ -84,9 +84,9 @@ public class GameManager : MonoBehaviour {
 	{
 		Debug.Log("Sand picking count: " + SandPicker.pickingCount);
 
-		float x = Vector3.Distance(excavator.position,truck.position);
+		float distance = Vector3.Distance(excavator.position,truck.position);
 		// The story prompt shows only while excavator and truck are within 10 units of each other.
-		if(x < 10)
+		if(distance < 10)
 		{
 			storyTeller.SetActive(true);
 		}
@@ -192,7 +192,6 @@ public class GameManager : MonoBehaviour {
 			btnNext.SetActive(false);
 		}
 		successfulyPlaced++;
-		int minLvl = Preferences.Instance.LevelUnlock;
 		Debug.Log("receiving lvl complete");
 		if(successfulyPlaced == SandPicker.pickingCount)
 		{
@@ -202,7 +201,7 @@ public class GameManager : MonoBehaviour {
 			GameObject.Find("btnPaused").SetActive(false);
 			// Unlocks the next level only when playing the highest unlocked one, and never beyond
 			// 5.
-			if(Preferences.Instance.Level == minLvl)
+			if(Preferences.Instance.Level == Preferences.Instance.LevelUnlock)
 			{
 				if(Preferences.Instance.Level < 5)
 				Preferences.Instance.LevelUnlock +=1;
