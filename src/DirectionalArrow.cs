@@ -10,7 +10,7 @@ public class DirectionalArrow : MonoBehaviour {
 	void Update () {
 		if(target)
 		{
-			transform.LookAt(target.transform);
+			transform.LookAt(target);
 		}
 	}
 }

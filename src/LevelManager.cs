@@ -30,16 +30,16 @@ public class LevelManager : MonoBehaviour {
 
 		// Each list is indexed by Level-1, so it needs one entry per level, and GameManager.Start
 		// must already have found the players.
-		TargetTruckSpawn = truckSpawns[Preferences.Instance.Level-1].transform;
+		TargetTruckSpawn = truckSpawns[Preferences.Instance.Level-1];
 		GameManager.PlayerTruck.transform.position = TargetTruckSpawn.position;
 		GameManager.PlayerTruck.transform.rotation = TargetTruckSpawn.rotation;
 
-		TargetPlayerSpawn = playerSpawns[Preferences.Instance.Level-1].transform;
+		TargetPlayerSpawn = playerSpawns[Preferences.Instance.Level-1];
 		GameManager.PlayerExcavator.transform.rotation = TargetPlayerSpawn.rotation;
 		GameManager.PlayerExcavator.transform.position = TargetPlayerSpawn.position;
 
 		placingSpawns[Preferences.Instance.Level-1].gameObject.SetActive(true);
-		TargetPlacingSpawn = placingSpawns[Preferences.Instance.Level-1].transform;
+		TargetPlacingSpawn = placingSpawns[Preferences.Instance.Level-1];
 	}
 
 	void Update () 

@@ -22,12 +22,12 @@ public class LevelSelection : MonoBehaviour {
 			if(i < Preferences.Instance.LevelUnlock)
 			{
 				selectionButtons[i].enabled = true;
-				selectionButtons[i].gameObject.transform.FindChild("Image").GetComponent<Image>().enabled = false;
+				selectionButtons[i].transform.FindChild("Image").GetComponent<Image>().enabled = false;
 			}
 			else
 			{
 				selectionButtons[i].enabled = false;
-				selectionButtons[i].gameObject.transform.FindChild("Image").GetComponent<Image>().sprite = lockSprite;
+				selectionButtons[i].transform.FindChild("Image").GetComponent<Image>().sprite = lockSprite;
 			}
 		}
 	}

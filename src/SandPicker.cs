@@ -46,7 +46,7 @@ public class SandPicker : MonoBehaviour {
 				{
 					sandInTrailer[i].gameObject.SetActive(true);
 				}
-				sandInExcavator.gameObject.SetActive(false);
+				sandInExcavator.SetActive(false);
 				
 				// With a quota of 2, the first drop raises itemsPicked to 2 and the second
 				// switches to the truck.
@@ -64,7 +64,7 @@ public class SandPicker : MonoBehaviour {
 		// Touching sand fills the bucket; the next touch of the receiver empties it.
 		if(other.gameObject.tag == "sand")
 		{
-			sandInExcavator.gameObject.SetActive(true);
+			sandInExcavator.SetActive(true);
 			flagIsPicked = true;
 		}
 	}

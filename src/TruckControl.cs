@@ -25,7 +25,7 @@ public class TruckControl : MonoBehaviour {
 		switch (StateTrailer)
 		{
 			case 1:
-				angle = trailer.transform.localEulerAngles.x;
+				angle = trailer.localEulerAngles.x;
 				// Unity reports Euler angles in 0..360, so 350 becomes -10 to let the min/max
 				// limits be negative.
 				angle = angle > 180 ? angle - 360 : angle;
@@ -40,7 +40,7 @@ public class TruckControl : MonoBehaviour {
 				}
 				break;
 			case -1:
-				angle = trailer.transform.localEulerAngles.x;
+				angle = trailer.localEulerAngles.x;
 				angle = angle > 180 ? angle - 360 : angle;
 				if (angle > minTrailer)
 				{
@@ -55,7 +55,7 @@ public class TruckControl : MonoBehaviour {
 		switch (StateDoor)
 		{
 			case 1:
-			angle = door.transform.localEulerAngles.x;
+			angle = door.localEulerAngles.x;
 			angle = angle > 180 ? angle - 360 : angle;
 			if (angle < maxDoor)
 			{
@@ -68,7 +68,7 @@ public class TruckControl : MonoBehaviour {
 			}
 			break;
 		case -1:
-			angle = door.transform.localEulerAngles.x;
+			angle = door.localEulerAngles.x;
 			angle = angle > 180 ? angle - 360 : angle;
 			if (angle > minDoor)
 			{
